@@ -159,6 +159,7 @@ public class PlatformController : MonoBehaviour
 		GameObject _controller = GameObject.Find("gameMusic");
 		if ((bool)(UnityEngine.Object)_controller)
 		{
+			UnityEngine.Object.Destroy(_controller);
 		}
 	}
 
