@@ -12,6 +12,13 @@ using Xunit;
 /// </summary>
 static class Level {
 
+	/// <summary>
+	/// A fresh empty level, nothing saved.
+	/// </summary>
+	public static void Load (string levelName = "level1") {
+		Application.LoadLevel (levelName);
+		PlayerPrefs.DeleteAll ();
+	}
 	public static T Make<T> (string name) where T : Component, new() {
 		return new GameObject (name).AddComponent<T> ();
 	}
@@ -23,6 +30,12 @@ static class Level {
 		GameObject item = new GameObject (name);
 		item.SetActive (false);
 		return item;
+	}
+	public static void Enter (Component trigger, GameObject other) {
+		trigger.gameObject.SendMessage ("OnTriggerEnter", other.GetComponent<Collider> ());
+	}
+	public static void Exit (Component trigger, GameObject other) {
+		trigger.gameObject.SendMessage ("OnTriggerExit", other.GetComponent<Collider> ());
 	}
 	/// <summary>
 	/// Frames of 1/30 s, as the engine runs them; the first gives the scripts Awake and Start.
@@ -36,8 +49,7 @@ static class Level {
 	/// A fresh level with the player "dude" at the origin, its camera, the ad manager and the music.
 	/// </summary>
 	public static GameObject Player (string levelName = "level1") {
-		Application.LoadLevel (levelName);
-		PlayerPrefs.DeleteAll ();
+		Load (levelName);
 		Make<Receiver> ("_microManager");
 		new GameObject ("gameMusic");
 		GameObject dude = new GameObject ("dude");
