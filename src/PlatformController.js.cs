@@ -149,8 +149,10 @@ public class PlatformController : MonoBehaviour
 
 	public virtual void stopJump()
 	{
-		// Cuts the rise to half jump speed, used for a shorter hop when the button is released.
-		this.velocity.y = this.jumpSpeed * 0.5f;
+		// Cuts the rise to half jump speed, used for a shorter hop when the button is released; a
+		// slower rise or a fall is left as it is.
+		if (this.velocity.y > this.jumpSpeed * 0.5f)
+			this.velocity.y = this.jumpSpeed * 0.5f;
 	}
 
 	public virtual void endMusic()

@@ -72,7 +72,10 @@ public class PlayerTests {
 	public void ControlsSentToThePlayer () {
 		GameObject dude = Level.Player ();
 		PlatformController controller = dude.GetComponent<PlatformController> ();
-		Level.Frames (30);
+		Level.Frames (1);
+		dude.SendMessage ("stopJump");
+		Assert.True (Rise (controller) < 0);
+		Level.Frames (29);
 		dude.SendMessage ("speed1");
 		Assert.Equal (8, controller.howFast);
 		dude.SendMessage ("speed2");
