@@ -105,6 +105,7 @@ public class scoreKeeper : MonoBehaviour {
 	}
 	public void scorePoint () {
 		if (canScore) {
+			canScore = false;
 			// Points scale with the multiplier, e.g. with multi at 3 each pickup adds 3.
 			score += 1 * multi;
 			scoring();

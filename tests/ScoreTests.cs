@@ -32,6 +32,8 @@ public class ScoreTests {
 		triggerZombie zombie = Level.Make<triggerZombie> ("zombie");
 		zombie.poof = Level.Hidden ("poof");
 		zombie.transform.position = new Vector3 (4, 0, 0);
+		// Points come 0.2 s apart at the least.
+		Level.Frames (6);
 		zombie.gameObject.SendMessage ("boom");
 		Assert.Equal (2, keeper.score);
 		Assert.Equal (new Vector3 (4, 0, 0), GameObject.Find ("poof").transform.position);
