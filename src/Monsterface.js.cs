@@ -57,11 +57,10 @@ public class MonsterFace : MonoBehaviour
 	public virtual void Update()
 	{
 		// Only tilt while in water and airborne; on land or grounded in water the pitch is zero.
-		bool by = true;
-		if (this.inwater == by)
+		if (this.inwater)
 		{
 			if (!this.character.isGrounded)
-				this.hor = (int)35;
+				this.hor = 35;
 			else if (this.character.isGrounded)
 				this.hor = 0;
 		}
@@ -69,24 +68,24 @@ public class MonsterFace : MonoBehaviour
 			this.hor = 0;
 		// A dead zone of 0.2 either side of zero keeps the last facing when standing still, so
 		// idle can pick "idle" or "idleleft".
-		if (!(this.character.velocity.x <= 0.2F))
+		if (this.character.velocity.x > 0.2F)
 		{
 			this.transform.eulerAngles = new Vector3(hor, 90, 0);
 			this.facing = 0;
 		}
-		if (!(this.character.velocity.x >= -0.2F))
+		if (this.character.velocity.x < -0.2F)
 		{
 			this.transform.eulerAngles = new Vector3(hor, 270, 0);
 			this.facing = 1;
 		}
-		Vector3 _vel1 = this.character.velocity;
-		Vector3 _vel2 = _vel1;
-		_vel2.y = 0;
-		float _movementSpeed = _vel2.magnitude;
+		Vector3 _velocity = this.character.velocity;
+		Vector3 _flatVelocity = _velocity;
+		_flatVelocity.y = 0;
+		float _movementSpeed = _flatVelocity.magnitude;
 		// Any vertical velocity while airborne starts a jump; the land crossfade then waits until
 		// grounded again.
-		float _jumpCheck = Vector3.Dot(this.thisTransform.up, _vel1);
-		if (!this.character.isGrounded && _jumpCheck != 0 && !this.jumping)
+		float _upwardSpeed = Vector3.Dot(this.thisTransform.up, _velocity);
+		if (!this.character.isGrounded && _upwardSpeed != 0 && !this.jumping)
 		{
 			this.jumping = true;
 			this.animationTarget.CrossFade("jump");
@@ -99,7 +98,7 @@ public class MonsterFace : MonoBehaviour
 				this.jumping = false;
 			}
 		}
-		else if (!(_movementSpeed <= 0))
+		else if (_movementSpeed > 0)
 			this.animationTarget.CrossFade("run");
 		else if (this.facing == 0)
 			this.animationTarget.CrossFade("idle");
@@ -107,7 +106,7 @@ public class MonsterFace : MonoBehaviour
 			this.animationTarget.CrossFade("idleleft");
 		// Runs after the movement clips so the attack crossfade is the last one issued in the
 		// frame while attackanim is set.
-		if (this.attackanim == by)
+		if (this.attackanim)
 			this.animationTarget.CrossFade("attack");
 	}
 
@@ -119,25 +118,15 @@ public class MonsterFace : MonoBehaviour
 	{
 		if (this.takeDamage)
 		{
-			float _getalpha;
-			Color _alpha1 = this.charMesh.transform.GetComponent<Renderer>().material.color;
-			float _alpha2 = _getalpha = 0.3f;
-			float _setalpha;
-			Color _alpha3 = _alpha1;
-			_alpha3.a = _setalpha = _getalpha;
-			Color _setalpha2;
-			this.charMesh.transform.GetComponent<Renderer>().material.color = _setalpha2 = _alpha3;
+			Color _faded = this.charMesh.transform.GetComponent<Renderer>().material.color;
+			_faded.a = 0.3f;
+			this.charMesh.transform.GetComponent<Renderer>().material.color = _faded;
 			this.takeDamage = false;
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			this.takeDamage = true;
-			int _getalpha3;
-			int _alpha4 = _getalpha3 = 1;
-			int _setalpha3;
-			Color _alpha5 = this.charMesh.transform.GetComponent<Renderer>().material.color;
-			Color _alpha6 = _alpha5;
-			_alpha6.a = _setalpha3 = _getalpha3;
-			Color _setalpha4;
-			this.charMesh.transform.GetComponent<Renderer>().material.color = _setalpha4 = _alpha6;
+			Color _solid = this.charMesh.transform.GetComponent<Renderer>().material.color;
+			_solid.a = 1;
+			this.charMesh.transform.GetComponent<Renderer>().material.color = _solid;
 		}
 	}
 
