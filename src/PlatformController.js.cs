@@ -63,8 +63,8 @@ public class PlatformController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		thisTransform = (Transform)GetComponent(typeof(Transform));
-		character = (CharacterController)GetComponent(typeof(CharacterController));
+		thisTransform = GetComponent<Transform>();
+		character = GetComponent<CharacterController>();
 		if (!this.flappy)
 			PlayerPrefs.SetInt("flappy", 0);
 		if (this.flappy)
@@ -85,10 +85,10 @@ public class PlatformController : MonoBehaviour
 	{
 		this.howFast = 0;
 		this.spinParts.Play();
-		(iTweenEvent.GetEvent(this.turtleHolder, "spin")).Play();
+		iTweenEvent.GetEvent(this.turtleHolder, "spin").Play();
 		this.makeJumpBig();
 		this.controls.SetActive(false);
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		this.howFast = this.setSpeed;
 		this.controls.SetActive(true);
 		yield return new WaitForSeconds(0.6f);
@@ -158,10 +158,10 @@ public class PlatformController : MonoBehaviour
 	public virtual void endMusic()
 	{
 		this.beatLevelSound.Play();
-		GameObject _controller = GameObject.Find("gameMusic");
-		if ((bool)(UnityEngine.Object)_controller)
+		GameObject _gameMusic = GameObject.Find("gameMusic");
+		if (_gameMusic)
 		{
-			UnityEngine.Object.Destroy(_controller);
+			UnityEngine.Object.Destroy(_gameMusic);
 		}
 	}
 
@@ -180,7 +180,7 @@ public class PlatformController : MonoBehaviour
 			this.isJumping = true;
 			this.jumpSound.Play();
 		}
-		else if (this.isJumping & this.doubleJump)
+		else if (this.isJumping && this.doubleJump)
 		{
 			this.velocity.y = this.jumpSpeed;
 			this.isJumping = false;
