@@ -15,7 +15,7 @@ public class bulletBaddie : MonoBehaviour
 	{
 		if (other.gameObject.CompareTag("Player"))
 			other.gameObject.BroadcastMessage("ApplyDamage", this.damage);
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(3);
 		Destroy(this.gameObject);
 	}
 

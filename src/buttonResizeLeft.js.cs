@@ -16,7 +16,7 @@ public class buttonResizeLeft : MonoBehaviour
 	{
 		// Buttons starting right of x 240 get the larger shift; other widths keep the inset as
 		// authored.
-		if (!(this.GetComponent<GUITexture>().pixelInset.x <= 240))
+		if (this.GetComponent<GUITexture>().pixelInset.x > 240)
 		{
 			if (Screen.width == 1024)
 			{
@@ -39,7 +39,7 @@ public class buttonResizeLeft : MonoBehaviour
 		}
 		// Checked after the first branch may have moved x, but every shift is positive, so a moved
 		// button stays above 240 and is not shifted twice.
-		if (!(this.GetComponent<GUITexture>().pixelInset.x >= 240))
+		if (this.GetComponent<GUITexture>().pixelInset.x < 240)
 		{
 			if (Screen.width == 1024)
 			{
