@@ -138,8 +138,8 @@ public class scoreKeeper : MonoBehaviour {
 		GameObject gameMusic = GameObject.Find("gameMusic");
 		Destroy (gameMusic);
 		microManageObject.SendMessage("postScore1", SendMessageOptions.DontRequireReceiver);
-		GameObject particle = Instantiate(deathParticle, transform.position, Quaternion.identity) as GameObject;
-		GameObject boom = Instantiate(explosion, transform.position, Quaternion.identity)as GameObject;
+		Instantiate(deathParticle, transform.position, Quaternion.identity);
+		Instantiate(explosion, transform.position, Quaternion.identity);
 		// Refreshes the score text one last time before the game-over screen appears.
 		scoring ();
 		controls.SetActive(false);

@@ -11,7 +11,7 @@ public class snowball : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-		thisTransform = GetComponent (typeof(Transform)) as Transform;
+		thisTransform = GetComponent<Transform> ();
 	}
 	
 	/// <summary>

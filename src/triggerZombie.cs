@@ -18,7 +18,7 @@ public class triggerZombie : MonoBehaviour {
 	/// Spawns the effect, gives the object named "dude" a point, then removes this enemy.
 	/// </summary>
 	public void boom () {
-		GameObject blast = Instantiate(poof, transform.position, Quaternion.identity) as GameObject;
+		Instantiate(poof, transform.position, Quaternion.identity);
 		dude = GameObject.Find ("dude");
 		dude.SendMessage("scorePoint", SendMessageOptions.DontRequireReceiver);
 		
